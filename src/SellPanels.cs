@@ -1,0 +1,36 @@
+using UnityEngine;
+
+public class SellPanels : MonoBehaviour
+{
+    Invent face;
+   
+    void Start()
+    {
+        face = Camera.main.GetComponent<Invent>();
+    }
+
+    /// <summary>
+    /// Needs a collider on this object. Clicks are ignored while CoinsPanel is active.
+    /// </summary>
+    private void OnMouseUp()
+    {
+        if (!face.CoinsPanel.activeSelf)
+        {
+            // Any exception here, such as a missing WID, is dropped and the click does nothing
+            // further.
+            try
+            {
+                face.itemforSell = this.gameObject.GetComponent<WID>().id;
+                face.itemCoins = this.gameObject.GetComponent<WID>().coins;
+                if (this.gameObject.GetComponent<WID>().coins != 0)
+                {
+                    Invent.sellItem = true; 
+                   
+                } 
+            }
+            catch
+            {
+            }
+            }
+        }
+}
