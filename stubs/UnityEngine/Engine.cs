@@ -50,8 +50,9 @@ namespace UnityEngine
             builders[buildIndex]();
         }
 
-        /// <summary>One frame: Start on new scripts, Update, due coroutines, layout, a pending scene load.</summary>
-        public static void Frame()
+        /// <summary>One frame: Start on new scripts, the host's input (clicks and taps), Update, due
+        /// coroutines, layout, then a pending scene load.</summary>
+        public static void Frame(Action input = null)
         {
             frame++;
             List<MonoBehaviour> scripts = new List<MonoBehaviour>();
@@ -64,6 +65,7 @@ namespace UnityEngine
                     mb.started = true;
                     Call(mb, "Start");
                 }
+            input?.Invoke();
             foreach (MonoBehaviour mb in scripts)
                 if (mb.started && Running(mb)) Call(mb, "Update");
             foreach (Coroutine c in coroutines.ToArray())
