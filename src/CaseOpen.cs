@@ -100,13 +100,13 @@ public class CaseOpen : MonoBehaviour
                     sv.weapon[sv.weaponCount - 1] = ray.collider.tag;
                     sv.coins[sv.weaponCount - 1] = ray.collider.GetComponent<WID>().coins;
                     // The rate panel is offered once, on the first red or pink drop while rate is
-                    // set, and then disabled.
-                    if (ray.collider.tag == "red" && sv.rate)
+                    // set, and then disabled; only in the first stopped frame, so NO(0) lasts.
+                    if (ray.collider.tag == "red" && sv.rate && !wasPlayed2)
                     {
                         RatePanel.SetActive(true);
                         sv.rate = false;
                     }
-                    else if(ray.collider.tag == "pink"&& sv.rate)
+                    else if(ray.collider.tag == "pink"&& sv.rate && !wasPlayed2)
                     {
                         RatePanel.SetActive(true);
                         sv.rate = false;
