@@ -7,8 +7,10 @@ using UnityEngine;
 /// <summary>Drives the real scenes as the player does, from a given save.</summary>
 static class Game
 {
+    /// <summary>Loads the scene as a fresh start of the game would, with this save, and runs its first frame.</summary>
     public static void Start(int scene, save sv = null)
     {
+        CaseOpen.chek = false;
         PlayerPrefs.DeleteAll();
         if (sv != null) PlayerPrefs.SetString("inv", JsonUtility.ToJson(sv));
         UnityEngine.Random.InitState(7);

@@ -8,10 +8,7 @@ public class SaveTests
     [Fact]
     public void StartOnEmptyPrefsWritesTheDefaultSave()
     {
-        PlayerPrefs.DeleteAll();
-        new GameObject("Cases").AddComponent<CaseOpen>();
-
-        Engine.Frame();
+        Game.Start(0);
 
         Assert.True(PlayerPrefs.HasKey("inv"));
         save saved = JsonUtility.FromJson<save>(PlayerPrefs.GetString("inv"));
