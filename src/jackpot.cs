@@ -399,7 +399,8 @@ public class jackpot : MonoBehaviour
                 }
                 else
                 {
-                    sv.currentCase[sv.weaponCount] = Coo[i];
+                    sv.currentCase[sv.weaponCount] = CC4[i];
+                    sv.ids[sv.weaponCount] = Coo[i];
                     sv.weapon[sv.weaponCount] = "red";
                 }
                 sv.coins[sv.weaponCount] = CR4[i];
