@@ -88,7 +88,7 @@ public static class Player
     }
 
     /// <summary>The n-th (from 1) active object of that name, copies ("name(Clone)") included.</summary>
-    public static GameObject Find(string name, int n)
+    static GameObject Find(string name, int n)
     {
         foreach (GameObject o in Engine.Objects)
             if ((o.name == name || o.name == name + "(Clone)") && o.activeInHierarchy && --n == 0) return o;
@@ -96,7 +96,7 @@ public static class Player
     }
 
     /// <summary>Prints the active objects, children indented, with their texts, sprites and buttons.</summary>
-    public static void Look()
+    static void Look()
     {
         Console.WriteLine("scene " + Engine.Scene);
         foreach (GameObject o in Engine.Objects)

@@ -9,7 +9,7 @@ using UnityEngine.UI;
 /// </summary>
 public static class Scenes
 {
-    public static readonly string[] Tiers = { "gray", "green", "blue", "perpl", "pink", "red" };
+    static readonly string[] Tiers = { "gray", "green", "blue", "perpl", "pink", "red" };
     static readonly double[] TierValues = { 10, 30, 80, 200, 500, 1500 };
 
     /// <summary>The case catalogue: per case and tier three skins, worth more in later cases.</summary>

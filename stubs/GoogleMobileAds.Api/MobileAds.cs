@@ -1,7 +1,6 @@
 // Stand-in for the Google Mobile Ads SDK (GoogleMobileAds.Api): no ad network here, so nothing loads
 // and an interstitial is never shown. The plugin's own enums and client interfaces are in src/.
 using System;
-using System.Collections.Generic;
 
 namespace GoogleMobileAds.Api
 {
@@ -12,18 +11,10 @@ namespace GoogleMobileAds.Api
 
     public class AdRequest
     {
-        readonly Dictionary<string, string> extras;
-        AdRequest(Dictionary<string, string> extras) { this.extras = extras; }
-
         public class Builder
         {
-            readonly Dictionary<string, string> extras = new Dictionary<string, string>();
-            public Builder AddExtra(string key, string value)
-            {
-                extras[key] = value;
-                return this;
-            }
-            public AdRequest Build() => new AdRequest(extras);
+            public Builder AddExtra(string key, string value) => this;
+            public AdRequest Build() => new AdRequest();
         }
     }
 

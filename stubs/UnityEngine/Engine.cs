@@ -1,7 +1,6 @@
 // Stand-in for the Unity engine's frame loop and scene loading (stand-in only: the engine does this
 // itself, here the player and the tests drive it). Scenes are built by a builder per build index.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
@@ -41,13 +40,13 @@ namespace UnityEngine
         /// <summary>Drops the current scene with its coroutines and builds the given one.</summary>
         public static void Load(int buildIndex)
         {
-            RequestLoad(buildIndex);
+            Action build = builders[buildIndex];
             pendingScene = null;
             foreach (GameObject o in Objects) o.inScene = false;
             Objects = new List<GameObject>();
             coroutines = new List<Coroutine>();
             Scene = buildIndex;
-            builders[buildIndex]();
+            build();
         }
 
         /// <summary>One frame: Start on new scripts, the host's input (clicks and taps), Update, due
