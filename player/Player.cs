@@ -5,7 +5,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// Does the engine's part: loads scene 0, then turns typed commands into button presses, taps and
-/// panel switches, running one frame after each. The save is kept in prefs.json between runs.
+/// panel switches, each in a frame of its own. The save is kept in prefs.json between runs.
 /// </summary>
 public static class Player
 {
