@@ -68,7 +68,7 @@ namespace UnityEngine
             foreach (MonoBehaviour mb in scripts)
                 if (mb.started && Running(mb)) Call(mb, "Update");
             foreach (Coroutine c in coroutines.ToArray())
-                if (c.resumeFrame <= frame && coroutines.Contains(c)) Step(c);
+                if (c.resumeFrame <= frame) Step(c);
             Layout();
             if (pendingScene.HasValue) Load(pendingScene.Value);
         }
