@@ -141,10 +141,10 @@ public class CaseOpen : MonoBehaviour
         }
         else
         {
-            if(sped == 0)
+            if(sped == 0 || wasPlayed2)
             {
-                // Only moves off 0 when the strip is stopped; elsewhere sped is left as is, so a
-                // stopped strip resets to -25 at the rate last drawn.
+                // Only moves once the strip has stopped; before the first stop sped is left as is,
+                // so a stopped strip returns to -25 at the rate last drawn.
                 sped = Mathf.MoveTowards(sped, -25f, vrl * Time.deltaTime);
             }
         }

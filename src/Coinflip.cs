@@ -264,7 +264,7 @@ public class Coinflip : MonoBehaviour
         WID[] at = new WID[gw.Length];
         for (int i = 0; i < gw.Length; i++)
         {
-            at[i] = gw[i].GetComponent<WID>();
+            at[gw[i].GetComponent<WID>().id] = gw[i].GetComponent<WID>();
         }
         // Shifts later items one slot down over the staked one and blanks the last slot, keeping
         // the inventory packed from index 0.
@@ -276,6 +276,7 @@ public class Coinflip : MonoBehaviour
                 sv.ids[i] = 0;
                 sv.currentCase[i] = 0;
                 sv.weapon[i] = null;
+                sv.coins[i] = 0;
                 InvImage[i].sprite = defoltSprate;
                 at[i].coins = 0;
             }
@@ -284,6 +285,7 @@ public class Coinflip : MonoBehaviour
                 sv.ids[i] = sv.ids[i + 1];
                 sv.currentCase[i] = sv.currentCase[i + 1];
                 sv.weapon[i] = sv.weapon[i + 1];
+                sv.coins[i] = sv.coins[i + 1];
                 InvImage[i].sprite = InvImage[i + 1].sprite;
                 at[i].coins = at[i + 1].coins;
             }

@@ -171,12 +171,13 @@ public class Invent : MonoBehaviour
     // закрывает
     public void acceptSell()
     {
-        // Gets the WID of every tagged slot, so prices shift along with the sprites below.
+        // Puts the WID of every tagged slot at its slot index (the tag search keeps no order), so
+        // prices shift along with the sprites below.
         WID[] wg = new WID[gw.Length];
         //массив вещей из инвентотя
         for (int i = 0; i < gw.Length; i++)
         {
-            wg[i] = gw[i].GetComponent<WID>();
+            wg[gw[i].GetComponent<WID>().id] = gw[i].GetComponent<WID>();
         }
 
         // Removes the sold item by moving every later entry one slot to the left, keeping the save
@@ -190,6 +191,7 @@ public class Invent : MonoBehaviour
                     sv.ids[i] = sv.ids[i + 1];
                     sv.currentCase[i] = sv.currentCase[i + 1];
                     sv.weapon[i] = sv.weapon[i + 1];
+                    sv.coins[i] = sv.coins[i + 1];
                     InvImage[i].sprite = InvImage[i + 1].sprite;
                     wg[i].coins = wg[i + 1].coins;
                 }
@@ -204,6 +206,7 @@ public class Invent : MonoBehaviour
                     sv.ids[i] = 0;
                     sv.currentCase[i] = 0;
                     sv.weapon[i] = null;
+                    sv.coins[i] = 0;
                     InvImage[i].sprite = defoltSprate;
                     wg[i].coins = 0;
                 }
@@ -212,6 +215,7 @@ public class Invent : MonoBehaviour
                     sv.ids[i] = sv.ids[i + 1];
                     sv.currentCase[i] = sv.currentCase[i + 1];
                     sv.weapon[i] = sv.weapon[i + 1];
+                    sv.coins[i] = sv.coins[i + 1];
                     InvImage[i].sprite = InvImage[i + 1].sprite;
                     wg[i].coins = wg[i + 1].coins;
                 }

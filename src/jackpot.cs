@@ -102,7 +102,8 @@ public class jackpot : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // start is false once the strip is spawned; the strip then slows toward a stop each frame.
+        // start is false from the spawn until the strip stops; the strip slows toward a stop each
+        // frame.
         if (!start)
         {
             vrl = Random.Range(2f, 3.5f);
@@ -127,6 +128,7 @@ public class jackpot : MonoBehaviour
                     {
                         StartCoroutine(lose());
                     }
+                    start = true;
                 }
             }
         }
@@ -211,7 +213,7 @@ public class jackpot : MonoBehaviour
         //массив вещей из инвентотя
         for (int i = 0; i < gw.Length; i++)
         {
-            wg[i] = gw[i].GetComponent<WID>();
+            wg[gw[i].GetComponent<WID>().id] = gw[i].GetComponent<WID>();
         }
         for (int i = 0; i < sv.weaponCount; i++)
         {
@@ -221,6 +223,7 @@ public class jackpot : MonoBehaviour
                 sv.ids[i] = 0;
                 sv.currentCase[i] = 0;
                 sv.weapon[i] = null;
+                sv.coins[i] = 0;
                 InvImage[i].sprite = defoltSprate;
                 wg[i].coins = 0;
             }
@@ -229,6 +232,7 @@ public class jackpot : MonoBehaviour
                 sv.ids[i] = sv.ids[i + 1];
                 sv.currentCase[i] = sv.currentCase[i + 1];
                 sv.weapon[i] = sv.weapon[i + 1];
+                sv.coins[i] = sv.coins[i + 1];
                 InvImage[i].sprite = InvImage[i + 1].sprite;
                 wg[i].coins = wg[i + 1].coins;
             }
@@ -466,10 +470,9 @@ public class jackpot : MonoBehaviour
     {
         start = false;
         ava = new List<Sprite>(AvaSprite);
-        // The player's avatar is removed first, then index 0; removing in this order keeps index 0
-        // pointing at the original first sprite.
+        // The player's avatar is removed first, then the first sprite, unless it was the player's.
         ava.RemoveAt(sv.Ava);
-        ava.RemoveAt(0);
+        ava.Remove(AvaSprite[0]);
         for (int i = 0; i < 50; i++)
         {
             // r runs 0 to 99, so a winprocente of 30 gives 31 of 100 values (0 to 30) a player

@@ -44,4 +44,16 @@ public class RouletteTests
         Assert.Equal("40", r.cashText.text);
         Assert.False(r.starte.interactable);
     }
+
+    [Fact]
+    public void OptionFourStakesHalfTheCash()
+    {
+        Game.Start(6, new save { cash = 100 });
+        roulette r = Game.Main<roulette>();
+
+        Game.Run("press AmountBet 4", "look");
+
+        Assert.Equal(50, r.bet);
+        Assert.Equal("50", r.cashText.text);
+    }
 }
