@@ -219,59 +219,51 @@ public class CaseOpen : MonoBehaviour
         {
 
             int rpoint = Random.Range(0, 1000);
-            int rCase = 0;
-            int ravator = 0;
-            double coinsGame = 0;
-
             // rCase starts at 5 so the red branch, which does not set it, uses prefab and image
             // index 5.
-            rCase = 5;
+            int rCase = 5;
+            int ravator = 0;
+            double coinsGame = 0;
             if (rpoint <= 450)
             {
                 rCase = 0;
-                int rav = Random.Range(0, ss[Curent].gray.Length);
-                prefabimage[rCase].sprite = ss[Curent].gray[rav].wepon;
-                ravator = rav;
-                coinsGame = ss[Curent].gray[rav].coins;
+                ravator = Random.Range(0, ss[Curent].gray.Length);
+                prefabimage[rCase].sprite = ss[Curent].gray[ravator].wepon;
+                coinsGame = ss[Curent].gray[ravator].coins;
             }
             else if (rpoint > 450 && rpoint <= 660)
             {
                 rCase = 1;
-                int rav = Random.Range(0, ss[Curent].green.Length);
-                prefabimage[rCase].sprite = ss[Curent].green[rav].wepon;
-                ravator = rav;
-                coinsGame = ss[Curent].green[rav].coins;
+                ravator = Random.Range(0, ss[Curent].green.Length);
+                prefabimage[rCase].sprite = ss[Curent].green[ravator].wepon;
+                coinsGame = ss[Curent].green[ravator].coins;
             }
             else if (rpoint > 660 && rpoint <= 810)
             {
                 rCase = 2;
-                int rav = Random.Range(0, ss[Curent].blue.Length);
-                prefabimage[rCase].sprite = ss[Curent].blue[rav].wepon;
-                ravator = rav;
-                coinsGame = ss[Curent].blue[rav].coins;
+                ravator = Random.Range(0, ss[Curent].blue.Length);
+                prefabimage[rCase].sprite = ss[Curent].blue[ravator].wepon;
+                coinsGame = ss[Curent].blue[ravator].coins;
             }
             else if (rpoint > 810 && rpoint <= 910)
             {
                 rCase = 3;
-                int rav = Random.Range(0, ss[Curent].perpl.Length);
-                prefabimage[rCase].sprite = ss[Curent].perpl[rav].wepon;
-                ravator = rav;
-                coinsGame = ss[Curent].perpl[rav].coins;
+                ravator = Random.Range(0, ss[Curent].perpl.Length);
+                prefabimage[rCase].sprite = ss[Curent].perpl[ravator].wepon;
+                coinsGame = ss[Curent].perpl[ravator].coins;
             }
             else if (rpoint > 910 && rpoint < 990)
             {
                 rCase = 4;
-                int rav = Random.Range(0, ss[Curent].pink.Length);
-                prefabimage[rCase].sprite = ss[Curent].pink[rav].wepon;
-                ravator = rav;
-                coinsGame = ss[Curent].pink[rav].coins;
+                ravator = Random.Range(0, ss[Curent].pink.Length);
+                prefabimage[rCase].sprite = ss[Curent].pink[ravator].wepon;
+                coinsGame = ss[Curent].pink[ravator].coins;
             }
             else if (rpoint >= 990)
             {
-                int rav = Random.Range(0, ss[Curent].red.Length);
-                prefabimage[rCase].sprite = ss[Curent].red[rav].wepon;
-                ravator = rav;
-                coinsGame = ss[Curent].red[rav].coins;
+                ravator = Random.Range(0, ss[Curent].red.Length);
+                prefabimage[rCase].sprite = ss[Curent].red[ravator].wepon;
+                coinsGame = ss[Curent].red[ravator].coins;
             }
 
 

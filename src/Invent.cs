@@ -65,7 +65,7 @@ public class Invent : MonoBehaviour
             //загрузка аватарки
             Avatarka.sprite = SpriteAva[sv.Ava];
             //если инвентарь полный, не даём пользователю закинуть ещё вещи
-            cs.fullinv = (sv.weaponCount >= CaseOpen.fullInvInt) ? true : false;
+            cs.fullinv = sv.weaponCount >= CaseOpen.fullInvInt;
             // The sell prompt appears only when the chosen index falls inside the filled slots;
             // with weaponCount 3, indices 0 to 2 qualify.
             if (InventPanel.activeSelf && sellItem && itemforSell <= sv.weaponCount - 1)
@@ -119,7 +119,7 @@ public class Invent : MonoBehaviour
         InvImage = new Image[CaseOpen.fullInvInt];
         for (int i = 0; i < CaseOpen.fullInvInt; i++)
         {
-            inst = (GameObject)Instantiate(startImage, new Vector2(0, 0), Quaternion.identity);
+            inst = Instantiate(startImage, new Vector2(0, 0), Quaternion.identity);
             Image img = inst.GetComponent<Image>();
             double cns=0;
             // The rarity string picks which list of case ss entries to read; a value outside these
@@ -140,7 +140,7 @@ public class Invent : MonoBehaviour
                     break;
                 case "perpl":
                     img.sprite = cs.ss[sv.currentCase[i]].perpl[sv.ids[i]].wepon;
-                    cns = cs.ss[sv.currentCase[i]].perpl[sv.ids[i]].coins; ;
+                    cns = cs.ss[sv.currentCase[i]].perpl[sv.ids[i]].coins;
                     break;
                 case "pink":
                     img.sprite = cs.ss[sv.currentCase[i]].pink[sv.ids[i]].wepon;
@@ -157,7 +157,7 @@ public class Invent : MonoBehaviour
             inst.GetComponent<WID>().coins = cns;
             inst.transform.SetParent(InvPanel.transform);
             inst.transform.localScale = new Vector2(1f, 1f);
-            InvImage[i] = img.GetComponent<Image>();
+            InvImage[i] = img;
         }
     }
     /// <summary>

@@ -117,8 +117,7 @@ public class jackpot : MonoBehaviour
             {
                 if (sped == 0.0f)
                 {
-                    int id;
-                    id = hitInfo.collider.GetComponent<WID>().id;
+                    int id = hitInfo.collider.GetComponent<WID>().id;
                     // id 1 marks the player's own avatar and 2 another avatar, as set in spawn.
                     if (id == 1 && id > 0)
                     {
@@ -272,7 +271,7 @@ public class jackpot : MonoBehaviour
         InvImage = new Image[CaseOpen.fullInvInt];
         for (int i = 0; i < CaseOpen.fullInvInt; i++)
         {
-            inst = (GameObject)Instantiate(startImage, new Vector2(0, 0), Quaternion.identity);
+            inst = Instantiate(startImage, new Vector2(0, 0), Quaternion.identity);
             Image img = inst.GetComponent<Image>();
             double cns=0;
             switch (sv.weapon[i])
@@ -291,7 +290,7 @@ public class jackpot : MonoBehaviour
                     break;
                 case "perpl":
                     img.sprite = cs.ss[sv.currentCase[i]].perpl[sv.ids[i]].wepon;
-                    cns = cs.ss[sv.currentCase[i]].perpl[sv.ids[i]].coins; ;
+                    cns = cs.ss[sv.currentCase[i]].perpl[sv.ids[i]].coins;
                     break;
                 case "pink":
                     img.sprite = cs.ss[sv.currentCase[i]].pink[sv.ids[i]].wepon;
@@ -306,7 +305,7 @@ public class jackpot : MonoBehaviour
             inst.GetComponent<WID>().coins = cns;
             inst.transform.SetParent(InvPanel.transform);
             inst.transform.localScale = new Vector2(1f, 1f);
-            InvImage[i] = img.GetComponent<Image>();
+            InvImage[i] = img;
         }
     }
 
@@ -493,7 +492,7 @@ public class jackpot : MonoBehaviour
                 RandomAva.GetComponent<Image>().sprite = ava[rr];
                 skit = 2;
             }
-            GameObject img = (GameObject)Instantiate(RandomAva, new Vector2(0, 0), Quaternion.identity);
+            GameObject img = Instantiate(RandomAva, new Vector2(0, 0), Quaternion.identity);
             img.GetComponent<WID>().id = skit;
             img.transform.SetParent(scrolPanel.transform);
             img.transform.localScale = new Vector2(1f, 1f);
@@ -504,7 +503,7 @@ public class jackpot : MonoBehaviour
     {
         for (int i = 0; i < number; i++)
         {
-            GameObject item = (GameObject)Instantiate(SpawnImage, new Vector2(0, 0), Quaternion.identity);
+            GameObject item = Instantiate(SpawnImage, new Vector2(0, 0), Quaternion.identity);
             item.GetComponent<Image>().sprite = jImage[i].sprite;
             item.transform.SetParent(ItemPanel.transform);
             item.transform.localScale = new Vector2(1f, 1f);
@@ -572,7 +571,7 @@ public class jackpot : MonoBehaviour
             }
             a += 1;
             ItemText.text = a.ToString() + "/50";
-            GameObject item = (GameObject)Instantiate(SpawnImage, new Vector2(0, 0), Quaternion.identity);
+            GameObject item = Instantiate(SpawnImage, new Vector2(0, 0), Quaternion.identity);
             item.transform.SetParent(ItemPanel.transform);
             item.transform.localScale = new Vector2(1f, 1f);
         }

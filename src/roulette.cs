@@ -272,8 +272,7 @@ public class roulette : MonoBehaviour
 
         }
         if (amount == 4) {
-            double im;
-            im = sv.cash / 2;
+            double im = sv.cash / 2;
             amo += im;
             if (sv.cash >= amo && sv.cash > 0) {
                 bet += im;
