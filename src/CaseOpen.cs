@@ -176,19 +176,19 @@ public class CaseOpen : MonoBehaviour
         {
             CasesListe[Curent].SetActive(false);
             sps.SetActive(true);
-            CaseOpene2();
+            SpawnStrip();
         }
         else if (result == ShowResult.Skipped)
         {
             CasesListe[Curent].SetActive(false);
             sps.SetActive(true);
-            CaseOpene2();
+            SpawnStrip();
         }
         else if (result == ShowResult.Failed)
         {
             CasesListe[Curent].SetActive(false);
             sps.SetActive(true);
-            CaseOpene2();
+            SpawnStrip();
         }
     }
     private static int adsClic;
@@ -207,10 +207,10 @@ public class CaseOpen : MonoBehaviour
         else
         {
             CasesListe[Curent].SetActive(false);
-            CaseOpene2();
+            SpawnStrip();
         }
     }
-    void CaseOpene2()
+    void SpawnStrip()
     {
         cases = true;
         // 50 tiles with rarity by rpoint in 0..999: gray 0-450 (451), green 451-660 (210), blue
@@ -219,59 +219,59 @@ public class CaseOpen : MonoBehaviour
         {
 
             int rpoint = Random.Range(0, 1000);
-            // rCase starts at 5 so the red branch, which does not set it, uses prefab and image
+            // tier starts at 5 so the red branch, which does not set it, uses prefab and image
             // index 5.
-            int rCase = 5;
-            int ravator = 0;
+            int tier = 5;
+            int skinIndex = 0;
             double coinsGame = 0;
             if (rpoint <= 450)
             {
-                rCase = 0;
-                ravator = Random.Range(0, ss[Curent].gray.Length);
-                prefabimage[rCase].sprite = ss[Curent].gray[ravator].wepon;
-                coinsGame = ss[Curent].gray[ravator].coins;
+                tier = 0;
+                skinIndex = Random.Range(0, ss[Curent].gray.Length);
+                prefabimage[tier].sprite = ss[Curent].gray[skinIndex].wepon;
+                coinsGame = ss[Curent].gray[skinIndex].coins;
             }
             else if (rpoint > 450 && rpoint <= 660)
             {
-                rCase = 1;
-                ravator = Random.Range(0, ss[Curent].green.Length);
-                prefabimage[rCase].sprite = ss[Curent].green[ravator].wepon;
-                coinsGame = ss[Curent].green[ravator].coins;
+                tier = 1;
+                skinIndex = Random.Range(0, ss[Curent].green.Length);
+                prefabimage[tier].sprite = ss[Curent].green[skinIndex].wepon;
+                coinsGame = ss[Curent].green[skinIndex].coins;
             }
             else if (rpoint > 660 && rpoint <= 810)
             {
-                rCase = 2;
-                ravator = Random.Range(0, ss[Curent].blue.Length);
-                prefabimage[rCase].sprite = ss[Curent].blue[ravator].wepon;
-                coinsGame = ss[Curent].blue[ravator].coins;
+                tier = 2;
+                skinIndex = Random.Range(0, ss[Curent].blue.Length);
+                prefabimage[tier].sprite = ss[Curent].blue[skinIndex].wepon;
+                coinsGame = ss[Curent].blue[skinIndex].coins;
             }
             else if (rpoint > 810 && rpoint <= 910)
             {
-                rCase = 3;
-                ravator = Random.Range(0, ss[Curent].perpl.Length);
-                prefabimage[rCase].sprite = ss[Curent].perpl[ravator].wepon;
-                coinsGame = ss[Curent].perpl[ravator].coins;
+                tier = 3;
+                skinIndex = Random.Range(0, ss[Curent].perpl.Length);
+                prefabimage[tier].sprite = ss[Curent].perpl[skinIndex].wepon;
+                coinsGame = ss[Curent].perpl[skinIndex].coins;
             }
             else if (rpoint > 910 && rpoint < 990)
             {
-                rCase = 4;
-                ravator = Random.Range(0, ss[Curent].pink.Length);
-                prefabimage[rCase].sprite = ss[Curent].pink[ravator].wepon;
-                coinsGame = ss[Curent].pink[ravator].coins;
+                tier = 4;
+                skinIndex = Random.Range(0, ss[Curent].pink.Length);
+                prefabimage[tier].sprite = ss[Curent].pink[skinIndex].wepon;
+                coinsGame = ss[Curent].pink[skinIndex].coins;
             }
             else if (rpoint >= 990)
             {
-                ravator = Random.Range(0, ss[Curent].red.Length);
-                prefabimage[rCase].sprite = ss[Curent].red[ravator].wepon;
-                coinsGame = ss[Curent].red[ravator].coins;
+                skinIndex = Random.Range(0, ss[Curent].red.Length);
+                prefabimage[tier].sprite = ss[Curent].red[skinIndex].wepon;
+                coinsGame = ss[Curent].red[skinIndex].coins;
             }
 
 
-            GameObject inst = Instantiate(prefabs[rCase], new Vector2(0, 0), Quaternion.identity);
+            GameObject inst = Instantiate(prefabs[tier], new Vector2(0, 0), Quaternion.identity);
 
             // The prefab keeps its index inside the tier and its coin value so the stop handler
             // can save it.
-            inst.GetComponent<WID>().id = ravator;
+            inst.GetComponent<WID>().id = skinIndex;
             inst.GetComponent<WID>().coins = coinsGame;
             inst.transform.parent = sps.transform;
             inst.transform.localScale = new Vector2(1, 1);

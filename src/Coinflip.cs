@@ -247,24 +247,24 @@ public class Coinflip : MonoBehaviour
         ava.RemoveAt(sv.Ava);
         for (int i = 0; i < AvaImage.Length; i++)
         {
-            int kk = Random.Range(0, ava.Count);
-            AvaImage[i].sprite = ava[kk];
-            ava.RemoveAt(kk);
+            int pick = Random.Range(0, ava.Count);
+            AvaImage[i].sprite = ava[pick];
+            ava.RemoveAt(pick);
         }
         RandCoins();
     }
-    public void Game(int RG)
+    public void Game(int pot)
     {
-        scins = RG;
+        scins = pot;
         no.GetComponent<Image>().sprite = AvaImage[scins].sprite;
         Ava.sprite = rAva[sv.Ava];
     }
     void acceptSell()
     {
-        WID[] at = new WID[gw.Length];
+        WID[] slots = new WID[gw.Length];
         for (int i = 0; i < gw.Length; i++)
         {
-            at[gw[i].GetComponent<WID>().id] = gw[i].GetComponent<WID>();
+            slots[gw[i].GetComponent<WID>().id] = gw[i].GetComponent<WID>();
         }
         // Shifts later items one slot down over the staked one and blanks the last slot, keeping
         // the inventory packed from index 0.
@@ -278,7 +278,7 @@ public class Coinflip : MonoBehaviour
                 sv.weapon[i] = null;
                 sv.coins[i] = 0;
                 InvImage[i].sprite = defoltSprate;
-                at[i].coins = 0;
+                slots[i].coins = 0;
             }
             else if (i >= itemforSell)
             {
@@ -287,7 +287,7 @@ public class Coinflip : MonoBehaviour
                 sv.weapon[i] = sv.weapon[i + 1];
                 sv.coins[i] = sv.coins[i + 1];
                 InvImage[i].sprite = InvImage[i + 1].sprite;
-                at[i].coins = at[i + 1].coins;
+                slots[i].coins = slots[i + 1].coins;
             }
         }
         fullCoins += itemforCoins;
@@ -316,34 +316,34 @@ public class Coinflip : MonoBehaviour
         for (int i = 0; i < CaseOpen.fullInvInt; i++)
         {
             inst = Instantiate(startImage, new Vector2(0, 0), Quaternion.identity);
-            Image a = inst.GetComponent<Image>();
+            Image img = inst.GetComponent<Image>();
             double coinsGame = 0;
             // Tier tags must match the tags the case prefabs carry, since CaseOpen saves
             // collider.tag here.
             switch (sv.weapon[i])
             {
                 case "gray":
-                    a.sprite = cs.ss[sv.currentCase[i]].gray[sv.ids[i]].wepon;
+                    img.sprite = cs.ss[sv.currentCase[i]].gray[sv.ids[i]].wepon;
                     coinsGame = cs.ss[sv.currentCase[i]].gray[sv.ids[i]].coins;
                     break;
                 case "green":
-                    a.sprite = cs.ss[sv.currentCase[i]].green[sv.ids[i]].wepon;
+                    img.sprite = cs.ss[sv.currentCase[i]].green[sv.ids[i]].wepon;
                     coinsGame = cs.ss[sv.currentCase[i]].green[sv.ids[i]].coins;
                     break;
                 case "blue":
-                    a.sprite = cs.ss[sv.currentCase[i]].blue[sv.ids[i]].wepon;
+                    img.sprite = cs.ss[sv.currentCase[i]].blue[sv.ids[i]].wepon;
                     coinsGame = cs.ss[sv.currentCase[i]].blue[sv.ids[i]].coins;
                     break;
                 case "perpl":
-                    a.sprite = cs.ss[sv.currentCase[i]].perpl[sv.ids[i]].wepon;
+                    img.sprite = cs.ss[sv.currentCase[i]].perpl[sv.ids[i]].wepon;
                     coinsGame = cs.ss[sv.currentCase[i]].perpl[sv.ids[i]].coins;
                     break;
                 case "pink":
-                    a.sprite = cs.ss[sv.currentCase[i]].pink[sv.ids[i]].wepon;
+                    img.sprite = cs.ss[sv.currentCase[i]].pink[sv.ids[i]].wepon;
                     coinsGame = cs.ss[sv.currentCase[i]].pink[sv.ids[i]].coins;
                     break;
                 case "red":
-                    a.sprite = cs.ss[sv.currentCase[i]].red[sv.ids[i]].wepon;
+                    img.sprite = cs.ss[sv.currentCase[i]].red[sv.ids[i]].wepon;
                     coinsGame = cs.ss[sv.currentCase[i]].red[sv.ids[i]].coins;
                     break;
                 default:
@@ -361,9 +361,9 @@ public class Coinflip : MonoBehaviour
     public void playgames()
     {
         // 30 to 79 flips are shown; only the final one decides the result.
-        int randTimer = Random.Range(30, 80);
-        bool luck = dark;
-        bool luck1 = Red;
+        int flipCount = Random.Range(30, 80);
+        bool darkUp = dark;
+        bool redUp = Red;
         AdsClic++;
         // Every third game loads an interstitial; it is shown only if the load has finished by the
         // time the result runs.
@@ -378,26 +378,26 @@ public class Coinflip : MonoBehaviour
             AdsBool = false;
         }
 
-        for (int i = 0; i < randTimer; i++)
+        for (int i = 0; i < flipCount; i++)
         {
-            int game = UnityEngine.Random.Range(0, 100);
-            if (game % 2 == 0)
+            int flip = UnityEngine.Random.Range(0, 100);
+            if (flip % 2 == 0)
             {
                 GamesImage[0].SetActive(true);
                 GamesImage[1].SetActive(false);
-                luck1 = false;
-                luck = true;
+                redUp = false;
+                darkUp = true;
             }
             else
             {
                 GamesImage[1].SetActive(true);
                 GamesImage[0].SetActive(false);
-                luck = false;
-                luck1 = true;
+                darkUp = false;
+                redUp = true;
             }
         }
         // Win when the last flip's side equals the side bet on.
-        if (luck == dark && luck1 == Red)
+        if (darkUp == dark && redUp == Red)
         {
 
             if (!AdsBool)

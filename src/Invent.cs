@@ -6,7 +6,7 @@ using UnityEngine.Advertisements;
 // класс для управлением инвентарем пользователя в основном меню
 public class Invent : MonoBehaviour
 {
-    bool starte;
+    bool loaded;
     [HideInInspector]
     public double itemCoins;
     /// <summary>
@@ -75,15 +75,15 @@ public class Invent : MonoBehaviour
                 sellItem = false;
 
             }
-            // starte makes the slot list build once; without it every frame would instantiate a
+            // loaded makes the slot list build once; without it every frame would instantiate a
             // new set of slot images.
-            if(InventPanel.activeSelf &&!starte)
+            if(InventPanel.activeSelf &&!loaded)
             {
                 loadInventory();
                 // gw must be gathered after loadInventory, because the tagged slot objects exist
                 // only once they are instantiated.
                 gw = GameObject.FindGameObjectsWithTag("Weapon");
-                starte = true;
+                loaded = true;
             }
         }
         // Above 9 slots the panel grows to fit its content; at exactly 9 neither branch runs and
@@ -173,11 +173,11 @@ public class Invent : MonoBehaviour
     {
         // Puts the WID of every tagged slot at its slot index (the tag search keeps no order), so
         // prices shift along with the sprites below.
-        WID[] wg = new WID[gw.Length];
+        WID[] slots = new WID[gw.Length];
         //массив вещей из инвентотя
         for (int i = 0; i < gw.Length; i++)
         {
-            wg[gw[i].GetComponent<WID>().id] = gw[i].GetComponent<WID>();
+            slots[gw[i].GetComponent<WID>().id] = gw[i].GetComponent<WID>();
         }
 
         // Removes the sold item by moving every later entry one slot to the left, keeping the save
@@ -193,7 +193,7 @@ public class Invent : MonoBehaviour
                     sv.weapon[i] = sv.weapon[i + 1];
                     sv.coins[i] = sv.coins[i + 1];
                     InvImage[i].sprite = InvImage[i + 1].sprite;
-                    wg[i].coins = wg[i + 1].coins;
+                    slots[i].coins = slots[i + 1].coins;
                 }
 
             }
@@ -208,7 +208,7 @@ public class Invent : MonoBehaviour
                     sv.weapon[i] = null;
                     sv.coins[i] = 0;
                     InvImage[i].sprite = defoltSprate;
-                    wg[i].coins = 0;
+                    slots[i].coins = 0;
                 }
                 else
                 {
@@ -217,7 +217,7 @@ public class Invent : MonoBehaviour
                     sv.weapon[i] = sv.weapon[i + 1];
                     sv.coins[i] = sv.coins[i + 1];
                     InvImage[i].sprite = InvImage[i + 1].sprite;
-                    wg[i].coins = wg[i + 1].coins;
+                    slots[i].coins = slots[i + 1].coins;
                 }
             }
 

@@ -2,11 +2,11 @@ using UnityEngine;
 
 public class SellPanels : MonoBehaviour
 {
-    Invent face;
+    Invent invent;
    
     void Start()
     {
-        face = Camera.main.GetComponent<Invent>();
+        invent = Camera.main.GetComponent<Invent>();
     }
 
     /// <summary>
@@ -14,14 +14,14 @@ public class SellPanels : MonoBehaviour
     /// </summary>
     private void OnMouseUp()
     {
-        if (!face.CoinsPanel.activeSelf)
+        if (!invent.CoinsPanel.activeSelf)
         {
             // Any exception here, such as a missing WID, is dropped and the click does nothing
             // further.
             try
             {
-                face.itemforSell = this.gameObject.GetComponent<WID>().id;
-                face.itemCoins = this.gameObject.GetComponent<WID>().coins;
+                invent.itemforSell = this.gameObject.GetComponent<WID>().id;
+                invent.itemCoins = this.gameObject.GetComponent<WID>().coins;
                 if (this.gameObject.GetComponent<WID>().coins != 0)
                 {
                     Invent.sellItem = true; 

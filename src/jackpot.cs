@@ -28,7 +28,7 @@ public class jackpot : MonoBehaviour
     public GameObject SpawnImage;
     public GameObject ItemPanel;
     public Sprite[] AvaSprite;
-    int lel = 0;
+    int chosenLevel = 0;
     public int onepn = 2;
     /// <summary>
     /// These hold the staked items, at most 10, in the same layout as the save arrays so a win can
@@ -47,10 +47,10 @@ public class jackpot : MonoBehaviour
     private static double[] CR = new double[50], CR1 = new double[50], CR2 = new double[50], CR3 = new double[50],
         CR4 = new double[50];
     /// <summary>
-    /// b is how many random places are filled, 50 minus the number staked; win reads it to pay
-    /// those items out.
+    /// fillerCount is how many random places are filled, 50 minus the number staked; win reads it to
+    /// pay those items out.
     /// </summary>
-    public static int b;
+    public static int fillerCount;
     //инвентарь
     public GameObject startImage;
     Image[] InvImage;
@@ -88,8 +88,8 @@ public class jackpot : MonoBehaviour
         sv = new save();
         if (!PlayerPrefs.HasKey("inv"))
         {
-            string json1 = JsonUtility.ToJson(sv);
-            PlayerPrefs.SetString("inv", json1);
+            string json = JsonUtility.ToJson(sv);
+            PlayerPrefs.SetString("inv", json);
             PlayerPrefs.Save();
         }
         sv = JsonUtility.FromJson<save>(PlayerPrefs.GetString("inv"));
@@ -208,11 +208,11 @@ public class jackpot : MonoBehaviour
     /// </summary>
     void acceptSell()
     {
-        WID[] wg = new WID[gw.Length];
+        WID[] slots = new WID[gw.Length];
         //массив вещей из инвентотя
         for (int i = 0; i < gw.Length; i++)
         {
-            wg[gw[i].GetComponent<WID>().id] = gw[i].GetComponent<WID>();
+            slots[gw[i].GetComponent<WID>().id] = gw[i].GetComponent<WID>();
         }
         for (int i = 0; i < sv.weaponCount; i++)
         {
@@ -224,7 +224,7 @@ public class jackpot : MonoBehaviour
                 sv.weapon[i] = null;
                 sv.coins[i] = 0;
                 InvImage[i].sprite = defoltSprate;
-                wg[i].coins = 0;
+                slots[i].coins = 0;
             }
             else if (i >= itemforSell)
             {
@@ -233,7 +233,7 @@ public class jackpot : MonoBehaviour
                 sv.weapon[i] = sv.weapon[i + 1];
                 sv.coins[i] = sv.coins[i + 1];
                 InvImage[i].sprite = InvImage[i + 1].sprite;
-                wg[i].coins = wg[i + 1].coins;
+                slots[i].coins = slots[i + 1].coins;
             }
         }
         // The pot grows by each staked item's price; number also counts stakes for the "/10"
@@ -310,8 +310,8 @@ public class jackpot : MonoBehaviour
     }
 
     /// <summary>
-    /// A win gives back every staked item, then the b random filler items of the chosen level,
-    /// appending each at index weaponCount.
+    /// A win gives back every staked item, then the fillerCount random filler items of the chosen
+    /// level, appending each at index weaponCount.
     /// </summary>
     IEnumerator win()
     {
@@ -331,11 +331,11 @@ public class jackpot : MonoBehaviour
             string json = JsonUtility.ToJson(sv);
             PlayerPrefs.SetString("inv", json);
         }
-        // lel picks the rarity of the filler items; its arrays were filled by SpawnI for the same
-        // level.
-        if (lel==0)
+        // chosenLevel picks the rarity of the filler items; its arrays were filled by SpawnI for the
+        // same level.
+        if (chosenLevel==0)
         {
-            for(int i=0; i<b; i++)
+            for(int i=0; i<fillerCount; i++)
             {
                 sv.sloot++;
                 sv.ids[sv.weaponCount] = CO[i];
@@ -347,9 +347,9 @@ public class jackpot : MonoBehaviour
                 PlayerPrefs.SetString("inv", json);
             }
         }
-        if (lel == 1)
+        if (chosenLevel == 1)
         {
-            for (int i = 0; i < b; i++)
+            for (int i = 0; i < fillerCount; i++)
             {
                 sv.sloot++;
                 sv.ids[sv.weaponCount] = CO1[i];
@@ -361,9 +361,9 @@ public class jackpot : MonoBehaviour
                 PlayerPrefs.SetString("inv", json);
             }
         }
-        if (lel == 2)
+        if (chosenLevel == 2)
         {
-            for (int i = 0; i < b; i++)
+            for (int i = 0; i < fillerCount; i++)
             {
                 sv.sloot++;
                 sv.ids[sv.weaponCount] = CO2[i];
@@ -375,9 +375,9 @@ public class jackpot : MonoBehaviour
                 PlayerPrefs.SetString("inv", json);
             }
         }
-        if (lel == 3)
+        if (chosenLevel == 3)
         {
-            for (int i = 0; i < b; i++)
+            for (int i = 0; i < fillerCount; i++)
             {
                 sv.sloot++;
                 sv.ids[sv.weaponCount] = CO3[i];
@@ -389,9 +389,9 @@ public class jackpot : MonoBehaviour
                 PlayerPrefs.SetString("inv", json);
             }
         }
-        if (lel == 4)
+        if (chosenLevel == 4)
         {
-            for (int i = 0; i < b; i++)
+            for (int i = 0; i < fillerCount; i++)
             {
                 sv.sloot++;
                 sv.ids[sv.weaponCount] = CO4[i];
@@ -435,7 +435,7 @@ public class jackpot : MonoBehaviour
     {
         // onepn is the divisor that turns pot value into win chance; higher levels need more coins
         // for the same percent.
-        lel = lvl;
+        chosenLevel = lvl;
         if (lvl == 0)
         {
             onepn = 2;
@@ -477,25 +477,25 @@ public class jackpot : MonoBehaviour
             // r runs 0 to 99, so a winprocente of 30 gives 31 of 100 values (0 to 30) a player
             // avatar.
             int r = Random.Range(0, 100);
-            int rr = Random.Range(0, ava.Count);
-            int skit;
+            int pick = Random.Range(0, ava.Count);
+            int avatarId;
             //для выигрыша
             if (r <= winprocente)
             {
                 // RandomAva is a template: its sprite is changed before each copy, so each copy
                 // keeps the sprite set in that loop pass.
                 RandomAva.GetComponent<Image>().sprite = AvaSprite[sv.Ava];
-                skit = 1;
+                avatarId = 1;
             }
             else
             {
-                RandomAva.GetComponent<Image>().sprite = ava[rr];
-                skit = 2;
+                RandomAva.GetComponent<Image>().sprite = ava[pick];
+                avatarId = 2;
             }
-            GameObject img = Instantiate(RandomAva, new Vector2(0, 0), Quaternion.identity);
-            img.GetComponent<WID>().id = skit;
-            img.transform.SetParent(scrolPanel.transform);
-            img.transform.localScale = new Vector2(1f, 1f);
+            GameObject avatar = Instantiate(RandomAva, new Vector2(0, 0), Quaternion.identity);
+            avatar.GetComponent<WID>().id = avatarId;
+            avatar.transform.SetParent(scrolPanel.transform);
+            avatar.transform.localScale = new Vector2(1f, 1f);
         }
     }
 
@@ -517,40 +517,40 @@ public class jackpot : MonoBehaviour
     public void SpawnI()
     {
         // Filler fills the 50 places not taken by stakes; with 3 stakes, 47 random items are made.
-        b = 50;
-        b -= number;
-        int a = number;
-        for (int i = 0; i < b; i++)
+        fillerCount = 50;
+        fillerCount -= number;
+        int shown = number;
+        for (int i = 0; i < fillerCount; i++)
         {
-            if (lel == 0)
+            if (chosenLevel == 0)
             {
                 CC[i] = Random.Range(0, cs.ss.Length);
                 CO[i] = Random.Range(0, cs.ss[CC[i]].gray.Length);
                 SpawnImage.GetComponent<Image>().sprite = cs.ss[CC[i]].gray[CO[i]].wepon;
                 CR[i] = cs.ss[CC[i]].gray[CO[i]].coins;
             }
-            else if (lel == 1)
+            else if (chosenLevel == 1)
             {
                 CC1[i] = Random.Range(0, cs.ss.Length);
                 CO1[i] = Random.Range(0, cs.ss[CC1[i]].green.Length);
                 SpawnImage.GetComponent<Image>().sprite = cs.ss[CC1[i]].green[CO1[i]].wepon;
                 CR1[i] = cs.ss[CC1[i]].green[CO1[i]].coins;
             }
-            else if (lel == 2)
+            else if (chosenLevel == 2)
             {
                 CC2[i] = Random.Range(0, cs.ss.Length);
                 CO2[i] = Random.Range(0, cs.ss[CC2[i]].blue.Length);
                 SpawnImage.GetComponent<Image>().sprite = cs.ss[CC2[i]].blue[CO2[i]].wepon;
                 CR2[i] = cs.ss[CC2[i]].blue[CO2[i]].coins;
             }
-            else if (lel == 3)
+            else if (chosenLevel == 3)
             {
                 CC3[i] = Random.Range(0, cs.ss.Length);
                 CO3[i] = Random.Range(0, cs.ss[CC3[i]].perpl.Length);
                 SpawnImage.GetComponent<Image>().sprite = cs.ss[CC3[i]].perpl[CO3[i]].wepon;
                 CR3[i] = cs.ss[CC3[i]].perpl[CO3[i]].coins;
             }
-            else if (lel == 4)
+            else if (chosenLevel == 4)
             {
                 CC4[i] = Random.Range(0, cs.ss.Length);
                 CO4[i] = Random.Range(0, cs.ss[CC4[i]].pink.Length);
@@ -569,8 +569,8 @@ public class jackpot : MonoBehaviour
                     CR4[i]= cs.ss[CC4[i]].red[Coo[i]].coins;
                 }
             }
-            a += 1;
-            ItemText.text = a.ToString() + "/50";
+            shown += 1;
+            ItemText.text = shown.ToString() + "/50";
             GameObject item = Instantiate(SpawnImage, new Vector2(0, 0), Quaternion.identity);
             item.transform.SetParent(ItemPanel.transform);
             item.transform.localScale = new Vector2(1f, 1f);

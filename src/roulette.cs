@@ -66,8 +66,8 @@ public class roulette : MonoBehaviour
         sv = new save();
         // A first run writes a default save, so the read below always finds "inv".
         if (!PlayerPrefs.HasKey("inv")) {
-            string sv1 = JsonUtility.ToJson(sv);
-            PlayerPrefs.SetString("inv", sv1);
+            string json = JsonUtility.ToJson(sv);
+            PlayerPrefs.SetString("inv", json);
             PlayerPrefs.Save();
         }
 
@@ -192,8 +192,8 @@ public class roulette : MonoBehaviour
         
         }
          
-        string sv1 = JsonUtility.ToJson(sv);
-        PlayerPrefs.SetString("inv", sv1);
+        string json = JsonUtility.ToJson(sv);
+        PlayerPrefs.SetString("inv", json);
         winlose.SetActive(true);
         winorlose.text = "YOU WIN";
         winorlose.color = new Color(1, 0, 0);
@@ -205,8 +205,8 @@ public class roulette : MonoBehaviour
     /// The stake is already gone from cash, so a loss only stores the balance.
     /// </summary>
     IEnumerator lose() {
-        string sv1 = JsonUtility.ToJson(sv);
-        PlayerPrefs.SetString("inv", sv1);
+        string json = JsonUtility.ToJson(sv);
+        PlayerPrefs.SetString("inv", json);
         winlose.SetActive(true);
         winorlose.text = "YOU LOSE";
         winorlose.color = new Color(0, 1, 0);
@@ -272,11 +272,11 @@ public class roulette : MonoBehaviour
 
         }
         if (amount == 4) {
-            double im = sv.cash / 2;
-            amo += im;
+            double half = sv.cash / 2;
+            amo += half;
             if (sv.cash >= amo && sv.cash > 0) {
-                bet += im;
-                sv.cash = sv.cash - im;
+                bet += half;
+                sv.cash = sv.cash - half;
             }
 
         }
@@ -304,21 +304,21 @@ public class roulette : MonoBehaviour
         // gives index 2 (0.9%).
         for (int i = 0; i < 70; i++) {
             int rand = UnityEngine.Random.Range(0, 1000);
-            int im=0;
+            int colorIndex=0;
             if (rand <= 495) {
-                im = 0;
+                colorIndex = 0;
             }
             else if (rand > 495 && rand <= 990) {
-                im = 1;
+                colorIndex = 1;
             }
             else if (rand > 990)
             {
-                im = 2;
+                colorIndex = 2;
             }
-            GameObject ss=Instantiate(SpawnColor[im], new Vector2(0, 0), Quaternion.identity);
-            ss.transform.SetParent(ScrolPanel.transform);
+            GameObject tile=Instantiate(SpawnColor[colorIndex], new Vector2(0, 0), Quaternion.identity);
+            tile.transform.SetParent(ScrolPanel.transform);
             // Resets scale after reparenting under the panel.
-            ss.transform.localScale = new Vector2(1, 1);
+            tile.transform.localScale = new Vector2(1, 1);
 
         }
     }
